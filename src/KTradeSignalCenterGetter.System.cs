@@ -1,19 +1,26 @@
+using System;
+
 namespace KTradeSignal
 {
     public class KTradeSignalCenterGetter
     {
+        static readonly Object _instanceLocker = new Object();
+
         /// <summary>
-        /// Lazily creates the shared center on first call. The null check is not locked, so two
-        /// first calls racing can each create one and the last assignment wins.
+        /// Lazily creates the shared center on first call. The check is locked, so two first
+        /// calls racing share one center.
         /// </summary>
         public KTradeSignalCenter_Cpp GetInstance()
         {
-            if (KTradeSignalCenter_Cpp.StaticCenter == null)
+            lock (_instanceLocker)
             {
-                KTradeSignalCenter_Cpp.StaticCenter = new KTradeSignalCenter_Cpp();
-            }
+                if (KTradeSignalCenter_Cpp.StaticCenter == null)
+                {
+                    KTradeSignalCenter_Cpp.StaticCenter = new KTradeSignalCenter_Cpp();
+                }
 
-            return KTradeSignalCenter_Cpp.StaticCenter;
+                return KTradeSignalCenter_Cpp.StaticCenter;
+            }
         }
     }
 }

@@ -19,8 +19,7 @@ namespace KTradeSignal
 
         /// <summary>
         /// Returns 0 for any header starting with "#KWS", including when the push fails or the
-        /// service cannot start. Returns -1 otherwise. Throws if the header is shorter than four
-        /// characters.
+        /// service cannot start. Returns -1 otherwise, a header shorter than four characters too.
         /// </summary>
         public int KWSProcess(string header, string value)
         {
@@ -28,7 +27,7 @@ namespace KTradeSignal
 
             #region 紅綠燈 KWS
 
-            if (header.Substring(0, 4) == "#KWS")
+            if (header.StartsWith("#KWS", StringComparison.Ordinal))
             {
                 // One lock covers creating, starting and pushing through the shared Kagic
                 // instance, so pushes never overlap.
