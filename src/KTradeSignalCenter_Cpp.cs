@@ -82,9 +82,11 @@ namespace KTradeSignal
             lock (_logLocker)
             {
                 // The file name carries the day, so each date gets its own appended file.
-                StreamWriter sw = new StreamWriter(string.Format("C:\\\\fenviviaAuthLog_{0}", DateTime.Now.ToString("yyyyMMdd")), true);
-                sw.Write(DateTime.Now.ToString("yyyyMMddHHmmssfff") + ":" + data + "\n");
-                sw.Close();
+                // using closes the file even when the write fails.
+                using (StreamWriter sw = new StreamWriter(string.Format("C:\\\\fenviviaAuthLog_{0}", DateTime.Now.ToString("yyyyMMdd")), true))
+                {
+                    sw.Write(DateTime.Now.ToString("yyyyMMddHHmmssfff") + ":" + data + "\n");
+                }
             }
         }
     }
